@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.Http;
 using System.Web.Mvc;
-using System.Web.Optimization;
 using System.Web.Routing;
 
 namespace igGrid_EditingEvents

@@ -1,0 +1,1 @@
+<%@ Application Inherits="igGrid_EditingEvents.MvcApplication" Language="C#" %>
