@@ -50,8 +50,7 @@ namespace Infragistics.Web.Mvc
                 a_Model.Columns,
                 a_Model.Features
             }, s_Settings);
-            string id = HttpUtility.JavaScriptStringEncode(a_Model.ID);
-            return new HtmlString($"<table id=\"{HttpUtility.HtmlAttributeEncode(a_Model.ID)}\"></table>\n<script>$('#{id}').igGrid({options});</script>");
+            return new HtmlString($"<table id=\"{a_Model.ID}\"></table>\n<script>$('#{a_Model.ID}').igGrid({options});</script>");
         }
     }
 }
