@@ -21,10 +21,10 @@
     }
 
     function draw(grid) {
-        var o = grid.o, u = updating(o), head = $('<tr>'), body = $('<tbody>');
-        $.each(shown(o), function (i, c) { head.append($('<th>').text(c.headerText)); });
+        var o = grid.o, u = updating(o), cols = shown(o), head = $('<tr>'), body = $('<tbody>');
+        $.each(cols, function (i, c) { head.append($('<th>').text(c.headerText)); });
         if (u && u.enableAddRow) {
-            var add = $('<tr>').append($('<td>').attr('colspan', shown(o).length).text('Add new row')).appendTo(body);
+            var add = $('<tr>').append($('<td>').attr('colspan', cols.length).text('Add new row')).appendTo(body);
             add.click(function () {
                 var row = {};
                 $.each(o.columns, function (i, c) { row[c.key] = null; });
@@ -34,7 +34,7 @@
         }
         $.each(grid.rows, function (i, row) {
             var tr = $('<tr>').appendTo(body);
-            $.each(shown(o), function (j, c) { tr.append(cell(c, row[c.key])); });
+            $.each(cols, function (j, c) { tr.append(cell(c, row[c.key])); });
             if (u) {
                 tr.click(function () { edit(grid, tr, row, 'row'); });
             }
