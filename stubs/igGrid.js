@@ -66,7 +66,7 @@
                 if (v === '' && setting(u, e.c.key).required) {
                     missing = missing || e.c.headerText;
                 }
-                values[e.c.key] = v !== '' && /num/.test(e.c.dataType) ? Number(v) : v;
+                values[e.c.key] = v !== '' && e.c.dataType === 'number' ? Number(v) : v;
             });
             if (missing) {
                 note.text(missing + ' is required');

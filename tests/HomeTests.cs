@@ -33,6 +33,8 @@ namespace igGrid_EditingEvents.Tests
             Assert.Contains("$('#grid1').igGrid({\"dataSource\":\"/Home/GetData_Generic\",\"responseDataKey\":\"Records\",\"primaryKey\":\"Id\"", page);
             Assert.Contains("\"updateUrl\":\"/Home/SaveChanges_Generic?a_TableProperty=Products\"", page);
             Assert.Contains("{\"columnKey\":\"Field2\",\"readOnly\":false,\"required\":true", page);
+            Assert.Contains("{\"key\":\"Field1\",\"headerText\":\"Field1\",\"dataType\":\"number\"", page);
+            Assert.Contains("{\"key\":\"Field2\",\"headerText\":\"Field2\",\"dataType\":\"number\"", page);
         }
 
         [Fact]

@@ -116,14 +116,14 @@ namespace igGrid_EditingEvents.Controllers
             col = new GridColumn("Field0", "Field0", "string", "auto");
             gridModel.Columns.Add(col);
 
-            col = new GridColumn("Field1", "Field1", "numeric", "auto");
+            col = new GridColumn("Field1", "Field1", "number", "auto");
             // Ten decimal places match the seeded values: 1.5 shows as 1.5000000000.
             col.Format = "0.0000000000";
             // The placeholder is built from col.Key, so it follows any change to the key.
             col.Template = "<div style='text-align: right;'>${" + col.Key + "}</div>";
             gridModel.Columns.Add(col);
 
-            col = new GridColumn("Field2", "Field2", "numeric", "auto");
+            col = new GridColumn("Field2", "Field2", "number", "auto");
             col.Format = "0.0000000000";
             col.Template = "<div style='text-align: right;'>${" + col.Key + "}</div>";
             gridModel.Columns.Add(col);
