@@ -61,7 +61,7 @@ namespace igGrid_EditingEvents.Controllers
         public ActionResult SaveChanges_Generic(string path, string a_TableProperty)
         {
             // The batch is read from the posted form field named by c_IgFormDataKey.
-            List<Infragistics.Web.Mvc.Transaction<JObject>> transactions = Controllers.HomeController.GetGridTransactions(this);
+            List<Transaction<JObject>> transactions = GetGridTransactions(this);
 
 
 
@@ -184,7 +184,7 @@ namespace igGrid_EditingEvents.Controllers
         public static List<Transaction<JObject>> GetGridTransactions(Controller a_Controller)
         {
             // Rows stay as JObject, so any field names the client sends are kept.
-            return Controllers.HomeController.GetGridTransactions<JObject>(a_Controller);
+            return GetGridTransactions<JObject>(a_Controller);
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace igGrid_EditingEvents.Controllers
             a_Controller.ViewData["GenerateCompactJSONResponse"] = true;
             // The transactions arrive as one JSON string in the "ig_transactions" form field, and
             // each row is deserialized as T.
-            return JsonConvert.DeserializeObject<List<Transaction<T>>>(a_Controller.HttpContext.Request.Form[Controllers.HomeController.c_IgFormDataKey]);
+            return JsonConvert.DeserializeObject<List<Transaction<T>>>(a_Controller.HttpContext.Request.Form[c_IgFormDataKey]);
             
         }
     }
