@@ -49,9 +49,8 @@ namespace igGrid_EditingEvents.Controllers
             // Each group becomes Key = id and Value = code for the drop-down.
             foreach (ProductGroup p in pgl.GetProductGroupList())
                 {
-                    ComboDataViewModel item = new ComboDataViewModel(p.ProductGroupId, p.ProductGroupCode);
-                    data.Add(item);
-                };
+                    data.Add(new ComboDataViewModel(p.ProductGroupId, p.ProductGroupCode));
+                }
             return View(data.AsQueryable());
         }
 
