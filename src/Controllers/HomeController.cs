@@ -55,7 +55,7 @@ namespace igGrid_EditingEvents.Controllers
         }
 
 
-        //Generic method to allow save of changes from client griid to server side grid. If you want to make this process specific to your server table then copy this method and change default parameter values to specific grid name and/or model
+        //Generic method to allow save of changes from client grid to server side grid. If you want to make this process specific to your server table then copy this method and change default parameter values to specific grid name and/or model
         [HttpPost]
         public ActionResult SaveChanges_Generic(string path, string a_TableProperty)
         {
